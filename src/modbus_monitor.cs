@@ -139,7 +139,10 @@ public partial class modbus_monitor
     [return: MarshalAs(UnmanagedType.U1)]
     public bool add_field(int slave, int addr, string type, ListViewItem fieldview_item)
     {
-        this.modbus_fields.Add(new modbus_field(slave, addr, type, fieldview_item));
+        lock (this.modbus_fields)
+        {
+            this.modbus_fields.Add(new modbus_field(slave, addr, type, fieldview_item));
+        }
         return true;
     }
     /// <summary>
@@ -159,7 +162,10 @@ public partial class modbus_monitor
         }
         else
         {
-            this.modbus_fields.RemoveAt(idx);
+            lock (this.modbus_fields)
+            {
+                this.modbus_fields.RemoveAt(idx);
+            }
             result = true;
         }
         return result;

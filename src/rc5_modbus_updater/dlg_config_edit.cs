@@ -203,5 +203,26 @@ namespace rc5_modbus_updater
             // DialogResult stays Cancel, as set on the button itself.
             this.Close();
         }
+
+        /// <summary>
+        /// val takes the register's value of the text, in the units myconvert.toInt32 gives for min
+        /// and max; a parameter with a decimal takes a whole number too (12 is 12.0), one without
+        /// takes no decimal.
+        /// </summary>
+        private void txtbx_value_TextChanged(object sender, EventArgs e)
+        {
+            string text = this.txtbx_value.Text;
+            bool has_decimal = text.Contains(",") || text.Contains(".");
+            try
+            {
+                this.val = myconvert.toInt32((this.is_float && !has_decimal) ? text + ".0" : text);
+                this.val_ok = (this.is_float || !has_decimal) && this.val >= this.min && this.val <= this.max;
+            }
+            catch (Exception)
+            {
+                this.val_ok = false;
+            }
+            this.txtbx_value.BackColor = this.val_ok ? Color.White : Color.Red;
+        }
     }
 }

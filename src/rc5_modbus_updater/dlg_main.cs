@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 
 namespace rc5_modbus_updater
@@ -651,6 +653,154 @@ namespace rc5_modbus_updater
                 new_dlg.ShowDialog();
                 this.Show();
                 new_dlg.Dispose();
+            }
+        }
+        private void btn_connect_Click(object sender, EventArgs e)
+        {
+            if (this.modb.connected)
+            {
+                this.modb.disconnect();
+                this.status_connect_state.Image = this.connect_state_disconnected.Image;
+                this.status_info.Text = "disconnected";
+                return;
+            }
+            try
+            {
+                this.modb.connect();
+                this.status_connect_state.Image = this.connect_state_connected.Image;
+                this.status_info.Text = "connected";
+            }
+            catch (Exception ex)
+            {
+                this.status_info.Text = ex.Message;
+            }
+        }
+        /// <summary>
+        /// Reads register 0, the firmware version, of every address from the min to the max box;
+        /// each device that answers becomes a row.
+        /// </summary>
+        private unsafe void btn_scan_devices_Click(object sender, EventArgs e)
+        {
+            if (!this.modb.connected)
+            {
+                this.status_info.Text = "not connected!";
+                return;
+            }
+            this.lstview_modbus_devices.Items.Clear();
+            modb_tlg tlg = new modb_tlg();
+            tlg.start_addr = 0;
+            tlg.len = 1;
+            int max = Convert.ToInt32(this.txtbox_scan_max_addr.Text);
+            for (tlg.slave_id = Convert.ToInt32(this.txtbox_scan_min_addr.Text); tlg.slave_id <= max; tlg.slave_id++)
+            {
+                this.status_info.Text = "scanning " + tlg.slave_id;
+                this.modb.transfer(tlg, 3);
+                if (tlg.transfer_ok)
+                {
+                    // 0x0105 is shown as "1.05".
+                    ListViewItem item = this.lstview_modbus_devices.Items.Add(tlg.slave_id.ToString());
+                    item.SubItems.Add("online");
+                    item.SubItems.Add(string.Format("{0}.{1:D2}", (tlg.buf[0] >> 8) & 0xFF, tlg.buf[0] & 0xFF));
+                }
+                Application.DoEvents();
+            }
+            this.status_info.Text = this.lstview_modbus_devices.Items.Count + " device(s) found";
+        }
+        /// <summary>
+        /// True when connected and a device is selected; otherwise the status bar says why not.
+        /// </summary>
+        private bool devices_ready()
+        {
+            if (!this.modb.connected)
+            {
+                this.status_info.Text = "not connected!";
+            }
+            else if (this.lstview_modbus_devices.SelectedItems.Count == 0)
+            {
+                this.status_info.Text = "no device selected!";
+            }
+            else
+            {
+                return true;
+            }
+            return false;
+        }
+        private unsafe void btn_set_time_Click(object sender, EventArgs e)
+        {
+            if (!this.devices_ready())
+            {
+                return;
+            }
+            DateTime now = DateTime.Now;
+            modb_tlg tlg = new modb_tlg();
+            tlg.start_addr = 10;
+            tlg.len = 6;
+            tlg.buf[0] = (short)now.Year;
+            tlg.buf[1] = (short)now.Month;
+            tlg.buf[2] = (short)now.Day;
+            tlg.buf[3] = (short)now.Hour;
+            tlg.buf[4] = (short)now.Minute;
+            tlg.buf[5] = (short)now.Second;
+            foreach (ListViewItem item in this.lstview_modbus_devices.SelectedItems)
+            {
+                tlg.slave_id = Convert.ToInt32(item.Text);
+                this.modb.transfer(tlg, 16);
+                item.SubItems[1].Text = tlg.transfer_ok ? "time set" : "error";
+            }
+        }
+        /// <summary>
+        /// Sends the chosen file to every selected device in blocks of 128 bytes to registers
+        /// 2000-2064, then its length and CRC to 1990-1992, which the device checks.
+        /// </summary>
+        private unsafe void btn_update_Click(object sender, EventArgs e)
+        {
+            if (!this.devices_ready())
+            {
+                return;
+            }
+            byte[] image;
+            using (OpenFileDialog new_dlg = new OpenFileDialog())
+            {
+                if (new_dlg.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
+                image = File.ReadAllBytes(new_dlg.FileName);
+            }
+            int blocks = (image.Length + 127) / 128;
+            modb_tlg tlg = new modb_tlg();
+            // A copy: the window keeps handling input while the update runs.
+            foreach (ListViewItem item in new ArrayList(this.lstview_modbus_devices.SelectedItems))
+            {
+                tlg.slave_id = Convert.ToInt32(item.Text);
+                tlg.start_addr = 2000;
+                tlg.len = 65;
+                tlg.transfer_ok = true;
+                for (int block = 0; block < blocks && tlg.transfer_ok; block++)
+                {
+                    tlg.buf[0] = (short)block;
+                    for (int i = 0; i < 64; i++)
+                    {
+                        // Big-endian byte pairs; the last block is padded with 0xFF.
+                        int pos = block * 128 + 2 * i;
+                        int high = (pos < image.Length) ? image[pos] : 0xFF;
+                        int low = (pos + 1 < image.Length) ? image[pos + 1] : 0xFF;
+                        tlg.buf[1 + i] = (short)((high << 8) | low);
+                    }
+                    this.modb.transfer(tlg, 16);
+                    item.SubItems[1].Text = (100 * (block + 1) / blocks) + " %";
+                    Application.DoEvents();
+                }
+                if (tlg.transfer_ok)
+                {
+                    tlg.start_addr = 1990;
+                    tlg.len = 3;
+                    tlg.buf[0] = (short)(image.Length >> 16);
+                    tlg.buf[1] = (short)image.Length;
+                    tlg.buf[2] = (short)updater.crc16(image, image.Length);
+                    this.modb.transfer(tlg, 16);
+                }
+                item.SubItems[1].Text = tlg.transfer_ok ? "updated" : "update failed";
             }
         }
     }

@@ -20,7 +20,7 @@ namespace rc5_modbus_updater
 
         private void add_field()
         {
-            // The dialog sets its fields only when OK passes every check, so after Cancel or
+            // The dialog sets length only when OK passes every check, so after Cancel or
             // closing the window, length keeps its default of 0 and nothing is added.
             using (dlg_modbus_monitor_fieldedit efrm = new dlg_modbus_monitor_fieldedit())
             {
@@ -69,6 +69,16 @@ namespace rc5_modbus_updater
         }
 
         private void btn_edit_field_Click(object sender, EventArgs e)
+        {
+
+        }
+
+        private void fieldview_DoubleClick(object sender, EventArgs e)
+        {
+            btn_send_field_Click(sender, e);
+        }
+
+        private void fieldview_MouseDoubleClick(object sender, MouseEventArgs e)
         {
 
         }

@@ -29,14 +29,10 @@ namespace rc5_modbus_updater
 
         private void btn_ok_Click(object sender, EventArgs e)
         {            
-            int val;
+            int val, new_length;
             
             // Length is not range checked; 0 or a negative value makes the caller add no rows.
-            if (Int32.TryParse(ntxtbx_length.Text, out val))
-            {
-                length = val;
-            }
-            else
+            if (!Int32.TryParse(ntxtbx_length.Text, out new_length))
             {                
                 txtbx_message1.Text = "error in field length";
                 ntxtbx_length.Selected = true;
@@ -78,9 +74,9 @@ namespace rc5_modbus_updater
             }
             
             type = cmbx_type.Text;
-            // The fields are assigned in order length, slave, addr, type, and a failure returns
-            // early, so a later field can keep a stale value. Only reaching this point means all
-            // fields are valid.
+            // The fields are assigned in order slave, addr, type, and a failure returns early, so
+            // a later field can keep a stale value. length is set last, once all fields are valid.
+            length = new_length;
             this.Close();
         }
 
