@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using rc5_modbus_updater;
 using Xunit;
 
+[Collection("device")]
 public class config_tests
 {
     [Fact]

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using rc5_modbus_updater;
 using Xunit;
 
+[Collection("device")]
 public class main_tests
 {
     [Fact]

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using rc5_modbus_updater;
 using Xunit;
 
+[Collection("device")]
 public class monitor_tests
 {
     static dlg_modbus_monitor open_monitor(dlg_main main)

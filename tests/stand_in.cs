@@ -31,10 +31,16 @@ static class stand_in
         info.UseShellExecute = false;
         info.RedirectStandardInput = true;
         Process process = Process.Start(info);
-        AppDomain.CurrentDomain.ProcessExit += (s, e) => process.Kill();
         for (int i = 0; i < 100 && !File.Exists(port); i++)
             Thread.Sleep(50);
         return process;
+    }
+
+    public static void stop()
+    {
+        device.Kill();
+        device.WaitForExit();
+        File.Delete(port);
     }
 
     /// <summary>Changes a register on the device itself.</summary>
@@ -172,4 +178,18 @@ static class stand_in
         }
         return condition();
     }
+}
+
+/// <summary>Stops the stand-in once the tests of the collection have run.</summary>
+public class device_fixture : IDisposable
+{
+    public void Dispose()
+    {
+        stand_in.stop();
+    }
+}
+
+[CollectionDefinition("device")]
+public class device_collection : ICollectionFixture<device_fixture>
+{
 }
