@@ -138,13 +138,13 @@ public class main_tests
         }
     }
 
-    /// <summary>Updates both devices with length random bytes, chosen in the file dialog.</summary>
-    static string[] update(int length, byte[] image)
+    /// <summary>Updates both devices with image, filled with random bytes and chosen in the file dialog.</summary>
+    static string[] update(byte[] image)
     {
         using (dlg_main main = stand_in.scanned_window(true))
         {
             string file = Path.Combine(stand_in.out_dir, "image.bin");
-            new Random(length).NextBytes(image);
+            new Random(image.Length).NextBytes(image);
             File.WriteAllBytes(file, image);
             stand_in.when_open("DialogForm", form =>
             {
@@ -163,7 +163,7 @@ public class main_tests
     public void update_sends_the_file_to_the_selected_devices()
     {
         byte[] image = new byte[3000];
-        Assert.Equal(new[] { "updated", "updated" }, update(image.Length, image));
+        Assert.Equal(new[] { "updated", "updated" }, update(image));
         Assert.Equal(image, File.ReadAllBytes(Path.Combine(stand_in.out_dir, "slave_2.bin")));
         Assert.Equal(image, File.ReadAllBytes(Path.Combine(stand_in.out_dir, "slave_4.bin")));
     }
@@ -173,6 +173,6 @@ public class main_tests
     {
         // Larger than the stand-in's 4096 bytes of flash: the finish telegram's CRC cannot match.
         byte[] image = new byte[5000];
-        Assert.Equal(new[] { "update failed", "update failed" }, update(image.Length, image));
+        Assert.Equal(new[] { "update failed", "update failed" }, update(image));
     }
 }
