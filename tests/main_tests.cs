@@ -125,7 +125,7 @@ public class main_tests
         {
             stand_in.click(main, "btn_set_time_Click");
             Assert.Equal("no device selected!", stand_in.status(main));
-            stand_in.call(main, "lstview_modbus_devices_KeyPress", null, new KeyPressEventArgs('\u0001'));
+            stand_in.select_all(main);
             stand_in.click(main, "btn_set_time_Click");
             foreach (int slave in new[] { 2, 4 })
             {

@@ -85,8 +85,14 @@ static class stand_in
         get<ToolStripTextBox>(main, "txtbox_scan_max_addr").Text = "5";
         click(main, "btn_scan_devices_Click");
         if (select_all)
-            call(main, "lstview_modbus_devices_KeyPress", null, new KeyPressEventArgs('\u0001'));
+            stand_in.select_all(main);
         return main;
+    }
+
+    /// <summary>Ctrl+A in the device list.</summary>
+    public static void select_all(dlg_main main)
+    {
+        call(main, "lstview_modbus_devices_KeyPress", null, new KeyPressEventArgs('\u0001'));
     }
 
     public static unsafe short[] read(updater modb, int slave, int addr, int len)
