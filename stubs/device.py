@@ -78,16 +78,17 @@ def main():
         os.remove(args.link)
     os.symlink(os.ttyname(slave), args.link)
     signal.signal(signal.SIGTERM, lambda *_: sys.exit(0))
-    inputs, buf = [master, sys.stdin], b""
+    stdin = open(sys.stdin.fileno(), "rb", buffering=0)  # unbuffered: no line waits unseen by select
+    inputs, buf = [master, stdin], b""
     try:
         while True:
             ready = select.select(inputs, [], [], 0.05)[0]
             if not ready:
                 buf = b""  # a pause ends a frame: drop what is left of a broken one
-            if sys.stdin in ready:
-                line = sys.stdin.readline()
+            if stdin in ready:
+                line = stdin.readline()
                 if not line:
-                    inputs.remove(sys.stdin)
+                    inputs.remove(stdin)
                 elif len(line.split()) == 3:
                     address, register, value = (int(word, 0) for word in line.split())
                     devices[address].registers[register] = value & 0xFFFF
