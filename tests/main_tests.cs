@@ -175,4 +175,29 @@ public class main_tests
         byte[] image = new byte[5000];
         Assert.Equal(new[] { "update failed", "update failed" }, update(image));
     }
+
+    [Fact]
+    public void logo_opens_the_about_dialog_with_version_and_date()
+    {
+        using (dlg_main main = stand_in.main_window())
+        {
+            string text = null;
+            stand_in.when_open("dlg_about", form =>
+            {
+                text = stand_in.get<Label>(form, "label_about").Text;
+                stand_in.get<Button>(form, "btn_ok").PerformClick();
+            });
+            stand_in.call(main, "InvokeOnClick", stand_in.get<PictureBox>(main, "pictureBox1"), EventArgs.Empty);
+            stand_in.check_dialogs();
+            Assert.Contains(dlg_about.VERSION + " (" + dlg_about.DATE + ")", text);
+        }
+    }
+
+    [Fact]
+    public void exit_button_closes_the_main_window()
+    {
+        dlg_main main = stand_in.main_window();
+        stand_in.get<ToolStripButton>(main, "btn_exit").PerformClick();
+        Assert.True(main.IsDisposed);
+    }
 }
