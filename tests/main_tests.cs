@@ -187,7 +187,8 @@ public class main_tests
                 text = stand_in.get<Label>(form, "label_about").Text;
                 stand_in.get<Button>(form, "btn_ok").PerformClick();
             });
-            stand_in.call(main, "InvokeOnClick", stand_in.get<PictureBox>(main, "pictureBox1"), EventArgs.Empty);
+            // The logo that shows and takes the click is pictureBox2, which lies over pictureBox1.
+            stand_in.call(main, "InvokeOnClick", stand_in.get<PictureBox>(main, "pictureBox2"), EventArgs.Empty);
             stand_in.check_dialogs();
             Assert.Contains(dlg_about.VERSION + " (" + dlg_about.DATE + ")", text);
         }

@@ -443,6 +443,7 @@ namespace rc5_modbus_updater
             this.pictureBox2.SizeMode = PictureBoxSizeMode.Zoom;
             this.pictureBox2.TabIndex = 10;
             this.pictureBox2.TabStop = false;
+            this.pictureBox2.Click += new EventHandler(this.pictureBox1_Click);
             this.AutoScaleDimensions = new SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.BackColor = SystemColors.ActiveBorder;
