@@ -89,6 +89,19 @@ public class main_tests
             Assert.Equal(2, list.Items.Count);
             Assert.Equal(new[] { "2", "online", "1.05" }, list.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
             Assert.Equal("4", list.Items[1].Text);
+            // The address boxes keep to 1..247, whatever is typed, and an empty minimum scans from 1.
+            ToolStripTextBox min = stand_in.get<ToolStripTextBox>(main, "txtbox_scan_min_addr");
+            ToolStripTextBox max = stand_in.get<ToolStripTextBox>(main, "txtbox_scan_max_addr");
+            max.Text = "";
+            min.Text = "300";
+            Assert.Equal(new[] { "247", "247" }, new[] { min.Text, max.Text });
+            min.Text = "a";
+            max.Text = "b";
+            Assert.Equal(new[] { "1", "1" }, new[] { min.Text, max.Text });
+            min.Text = "";
+            max.Text = "5";
+            stand_in.click(main, "btn_scan_devices_Click");
+            Assert.Equal(2, list.Items.Count);
             stand_in.click(main, "btn_connect_Click");
             stand_in.click(main, "btn_scan_devices_Click");
             Assert.Equal("not connected!", stand_in.status(main));

@@ -518,9 +518,8 @@ namespace rc5_modbus_updater
         {
             if (this.txtbox_scan_min_addr.Text.Length != 0)
             {
-                // Convert.ToInt16 throws on non-numeric text or values beyond the Int16 range, so
-                // typing letters raises an exception here.
-                int num = Convert.ToInt16(this.txtbox_scan_min_addr.Text);
+                // Text that is no number reads as 0, and so becomes 1 below.
+                int num = this.scan_addr(this.txtbox_scan_min_addr);
                 if (num <= 0)
                 {
                     num = 1;
@@ -532,13 +531,13 @@ namespace rc5_modbus_updater
                 }
                 // Raising the minimum above the maximum pushes the maximum up to match, so the
                 // range never inverts.
-                if (num > Convert.ToInt16(this.txtbox_scan_max_addr.Text))
+                if (num > this.scan_addr(this.txtbox_scan_max_addr))
                 {
                     this.txtbox_scan_max_addr.Text = Convert.ToString(num);
                 }
                 // The box is rewritten only when clamping changed the value; setting Text fires
                 // this handler again, and the comparison stops that from looping.
-                if (num != Convert.ToInt16(this.txtbox_scan_min_addr.Text))
+                if (num != this.scan_addr(this.txtbox_scan_min_addr))
                 {
                     this.txtbox_scan_min_addr.Text = Convert.ToString(num);
                 }
@@ -548,7 +547,7 @@ namespace rc5_modbus_updater
         {
             if (this.txtbox_scan_max_addr.Text.Length != 0)
             {
-                int num = Convert.ToInt16(this.txtbox_scan_max_addr.Text);
+                int num = this.scan_addr(this.txtbox_scan_max_addr);
                 if (num <= 0)
                 {
                     num = 1;
@@ -558,18 +557,28 @@ namespace rc5_modbus_updater
                     num = ((num > 247) ? 247 : num);
                 }
                 // The maximum is never allowed below the minimum; it is lifted to the minimum
-                // instead of lowering the minimum.
-                if (num < Convert.ToInt16(this.txtbox_scan_min_addr.Text))
+                // instead of lowering the minimum, but not above 247: while the minimum handler
+                // pushes the maximum up, the minimum box still holds the value before clamping.
+                if (num < this.scan_addr(this.txtbox_scan_min_addr))
                 {
-                    num = Convert.ToInt16(this.txtbox_scan_min_addr.Text);
+                    num = Math.Min(this.scan_addr(this.txtbox_scan_min_addr), 247);
                 }
                 // Writing Text only on change keeps the re-entrant TextChanged call from
                 // recursing.
-                if (num != Convert.ToInt16(this.txtbox_scan_max_addr.Text))
+                if (num != this.scan_addr(this.txtbox_scan_max_addr))
                 {
                     this.txtbox_scan_max_addr.Text = Convert.ToString(num);
                 }
             }
+        }
+        /// <summary>
+        /// The address in a scan box; an empty box or text that is no number reads as 0.
+        /// </summary>
+        private int scan_addr(ToolStripTextBox box)
+        {
+            int num;
+            Int32.TryParse(box.Text, out num);
+            return num;
         }
         public void btn_dropdown_scan_devices_DoubleClick(object sender, EventArgs e)
         {
@@ -691,8 +700,10 @@ namespace rc5_modbus_updater
             modb_tlg tlg = new modb_tlg();
             tlg.start_addr = 0;
             tlg.len = 1;
-            int max = Convert.ToInt32(this.txtbox_scan_max_addr.Text);
-            for (tlg.slave_id = Convert.ToInt32(this.txtbox_scan_min_addr.Text); tlg.slave_id <= max; tlg.slave_id++)
+            int max = this.scan_addr(this.txtbox_scan_max_addr);
+            // An empty box reads as 0: with no minimum the scan starts at 1, with no maximum it
+            // finds nothing.
+            for (tlg.slave_id = Math.Max(1, this.scan_addr(this.txtbox_scan_min_addr)); tlg.slave_id <= max; tlg.slave_id++)
             {
                 this.status_info.Text = "scanning " + tlg.slave_id;
                 this.modb.transfer(tlg, 3);
